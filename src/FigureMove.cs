@@ -325,7 +325,11 @@ public class FigureMove : MonoBehaviour {
         return false;
     }
     private void kickThemAllAchiev(){
-
+        if (MainMenu.Logged == "true"){
+            Social.ReportProgress(MainMenu.KickThemAll, 100, delegate(bool success){
+                return;
+            });
+        }
     }
     /// <summary>
     /// Resets the knocked piece to home and reapplies its colour offset so its start square is

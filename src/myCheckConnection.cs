@@ -7,6 +7,8 @@ using UnityEngine.UI;
 
 public class myCheckConnection : MonoBehaviour {
     
+    /// <summary>The address both checks open.</summary>
+    public static string address = "http://www.google.com";
 	public myCheckConnection () {
 		
 	}
@@ -16,7 +18,7 @@ public class myCheckConnection : MonoBehaviour {
     /// </summary>
     public static bool CheckConnection() {
         try {
-            var url = "http://www.google.com";
+            var url = address;
             var request = (HttpWebRequest)WebRequest.Create(url);
             request.Timeout = 5000;
             request.Credentials = CredentialCache.DefaultNetworkCredentials;
@@ -37,7 +39,7 @@ public class myCheckConnection : MonoBehaviour {
     public static bool HasConnection() {
         try {
             using (var client = new WebClient()) {
-                using (var stream = client.OpenRead("http://www.google.com")) {
+                using (var stream = client.OpenRead(address)) {
                     return true;
                 }
             }
