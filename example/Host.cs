@@ -127,6 +127,8 @@ public static class Host
         Console.WriteLine("scene " + Player.scene);
         foreach (var o in Player.Objects.Where(o => o.activeInHierarchy && o.GetComponent<Text>() != null))
             Console.WriteLine("  " + o.name + ": " + o.GetComponent<Text>().text);
+        foreach (var o in Player.Objects.Where(o => o.activeInHierarchy && o.GetComponent<RectTransform>() != null))
+            Console.WriteLine("  " + o.name + ": " + o.GetComponent<RectTransform>().rect.width + " wide");
         foreach (var o in Player.Objects.Where(o => o.activeInHierarchy && o.GetComponent<Image>() != null))
             Console.WriteLine("  " + o.name + ": " + o.GetComponent<Image>().sprite);
         var dice = GameObject.Find("dicec");

@@ -79,7 +79,7 @@ namespace Java
 
         public static void sendMessage(byte[] data)
         {
-            sent.Add(data);
+            sent.Add((byte[])data.Clone());
             Log("sent " + Encoding.UTF8.GetString(data));
         }
 

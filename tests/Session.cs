@@ -53,4 +53,41 @@ public static class Session
     {
         return GameObject.Find(name).GetComponent<UnityEngine.UI.Text>().text;
     }
+
+    public static FigureMove Piece(string name)
+    {
+        return GameObject.Find(name).GetComponent<FigureMove>();
+    }
+
+    /// <summary>Square of a piece, -1 at home.</summary>
+    public static int Square(string name)
+    {
+        return Piece(name).home ? -1 : Piece(name).ActualPosition - 1;
+    }
+
+    /// <summary>Brings the piece out and moves it on by the given steps, as earlier turns would have.</summary>
+    public static void Place(string name, int steps)
+    {
+        string turn = GameControl.whosTurn;
+        GameControl.tah = 99;
+        GameControl.whosTurn = name.TrimEnd('1', '2', '3', '4');
+        var rolls = new System.Collections.Generic.List<int> { 6 };
+        for (; steps > 0; steps -= 6) rolls.Add(System.Math.Min(6, steps));
+        foreach (int roll in rolls)
+        {
+            MouseButton.Now = roll;
+            Piece(name).setMe();
+            Do("wait 2");
+        }
+        GameControl.whosTurn = turn;
+        GameControl.tah = 1;
+        MouseButton.CanRoll = true;
+    }
+
+    public static bool CanMove(string name, int roll)
+    {
+        MouseButton.Now = roll;
+        GameControl.whosTurn = name.TrimEnd('1', '2', '3', '4');
+        return GameControl.canMoveThis(GameObject.Find(name));
+    }
 }
