@@ -138,19 +138,15 @@ public class GameTests
     {
         Start(twoHumans);
         var die = GameObject.Find("dicec").GetComponent<MouseButton>();
-        MouseButton.Now = 6;
-        die.TripleSixAchiev();
-        die.TripleSixAchiev();
+        foreach (int roll in new[] { 6, 6, 6, 6, 5, 6, 6 })
+        {
+            MouseButton.Now = roll;
+            die.TripleSixAchiev();
+        }
+        Assert.Empty(Social.progress);
         MainMenu.Logged = "true";
-        Assert.Contains("YOUR_TRIPLE_SIX_ACHIEVEMENT_ID", Do("wait 0.1") + CaptureSixes(die, 1));
-        Assert.DoesNotContain("YOUR_TRIPLE_SIX_ACHIEVEMENT_ID", CaptureSixes(die, 0));
-    }
-
-    static string CaptureSixes(MouseButton die, int sixes)
-    {
-        Social.progress.Clear();
-        for (int i = 0; i < sixes; i++) die.TripleSixAchiev();
-        return string.Join(" ", Social.progress.Keys);
+        die.TripleSixAchiev();
+        Assert.Equal(100, Social.progress[MainMenu.TripleSix]);
     }
 
     [Fact]

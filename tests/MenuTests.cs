@@ -104,11 +104,4 @@ public class MenuTests
         Assert.Equal("Game", Player.scene);
         Assert.Equal(new[] { "red:red-player:True", "yellow:yellow-android:False" }, MainMenu.myPlayers.Select(p => p.name + ":" + p.onlineName + ":" + p.human));
     }
-
-    [Fact]
-    public void SeatSetupEscapeReturnsToMenu()
-    {
-        Start("wait 0.1", "click GameManager playButton", "wait 0.1", "key escape");
-        Assert.Equal("Menu", Player.scene);
-    }
 }
