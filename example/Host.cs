@@ -144,8 +144,7 @@ public static class Host
         {
             var fm = f.GetComponent<FigureMove>();
             bool ring = Player.Objects.Any(c => c.name.StartsWith("Circle") && c.GetComponent<Renderer>().enabled && c.transform.position == f.transform.position);
-            bool atRest = fm.home ? f.transform.position == fm.StartPosition : fm.ActualPosition > 0 && f.transform.position == MyGameWay4p.myGW[fm.ActualPosition - 1].positionCoords;
-            Console.WriteLine("  " + f.name + ": " + (fm.home ? "home" : "square " + (fm.ActualPosition - 1)) + (atRest ? "" : ", moving") + (ring ? ", ring" : ""));
+            Console.WriteLine("  " + f.name + ": " + (fm.home ? "home" : "square " + (fm.ActualPosition - 1)) + (GameControl.atRest(f) ? "" : ", moving") + (ring ? ", ring" : ""));
         }
         var locked = Player.Objects.Where(o => o.activeInHierarchy && o.GetComponent<Button>() != null && !o.GetComponent<Button>().interactable).Select(o => o.name);
         if (locked.Any()) Console.WriteLine("  locked: " + string.Join(" ", locked));

@@ -122,8 +122,7 @@ public class GameControl : MonoBehaviour {
     }
 
     /// <summary>
-    /// True when no piece is on its way: each stands on its home spot or on the square its index
-    /// names, and the die is not rolling.
+    /// True when no piece is on its way and the die is not rolling.
     /// </summary>
     static bool nothingMoves()
     {
@@ -131,12 +130,20 @@ public class GameControl : MonoBehaviour {
             return false;
         }
         foreach (GameObject figure in GameObject.FindGameObjectsWithTag("Figures")){
-            FigureMove f = figure.GetComponent<FigureMove>();
-            if (f.home ? figure.transform.position != f.StartPosition : f.ActualPosition == 0 || figure.transform.position != MyGameWay4p.myGW[f.ActualPosition - 1].positionCoords){
+            if (!atRest(figure)){
                 return false;
             }
         }
         return true;
+    }
+
+    /// <summary>
+    /// True when the piece stands on its home spot or on the square its index names.
+    /// </summary>
+    public static bool atRest(GameObject figure)
+    {
+        FigureMove f = figure.GetComponent<FigureMove>();
+        return f.home ? figure.transform.position == f.StartPosition : f.ActualPosition > 0 && figure.transform.position == MyGameWay4p.myGW[f.ActualPosition - 1].positionCoords;
     }
 
     static bool allInLane()
