@@ -94,6 +94,7 @@ public class GameControl : MonoBehaviour {
         }
         if (allInLane()){
             finished = true;
+            CountDown.doCount = false;
             infoText.text = players[seat].onlineName + " " + MainMenu.MLang[15];
             return;
         }

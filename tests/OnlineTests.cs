@@ -191,6 +191,12 @@ public class OnlineTests
         Assert.Equal("Enemy disconnected", Text("dcText"));
         Start(toGame.Concat(new[] { "peer say S", "wait 1.1" }).ToArray());
         Assert.Equal("Timed out!", Text("infoText"));
+        Start(toGame.Concat(new[] { "tap dicec 100 0", "wait 0.5" }).ToArray());
+        for (int i = 1; i <= 4; i++, CountDown.timeLeft = 60) Place("green" + i, 48 - i);
+        Do("wait 61");
+        Assert.Equal("Game", Player.scene);
+        Assert.Equal("Bob has won!", Text("infoText"));
+        Assert.DoesNotContain(SimpleIntentService.sent, p => p.Length == 1);
     }
 
     [Fact]
