@@ -192,7 +192,11 @@ public class OnlineTests
         Start(toGame.Concat(new[] { "peer say S", "wait 1.1" }).ToArray());
         Assert.Equal("Timed out!", Text("infoText"));
         Start(toGame.Concat(new[] { "tap dicec 100 0", "wait 0.5" }).ToArray());
-        for (int i = 1; i <= 4; i++, CountDown.timeLeft = 60) Place("green" + i, 48 - i);
+        for (int i = 1; i <= 4; i++)
+        {
+            Place("green" + i, 48 - i);
+            CountDown.timeLeft = 60;
+        }
         Do("wait 61");
         Assert.Equal("Game", Player.scene);
         Assert.Equal("Bob has won!", Text("infoText"));
