@@ -28,7 +28,7 @@ public class CountDownInvite : MonoBehaviour {
     }
 
     /// <summary>
-    /// Marks a suspend so the next long frame is still counted against the timer.
+    /// Marks a suspend so the next frame, however long, is still counted against the timer.
     /// </summary>
     void OnApplicationPause(bool pauseStatus)
     {
@@ -41,6 +41,7 @@ public class CountDownInvite : MonoBehaviour {
         if (doCount){
             if(Time.unscaledDeltaTime < 1.0f || beenPaused){
                 timeLeft -= Time.unscaledDeltaTime;
+                beenPaused = false;
             }
             if (timeLeft <= 0){
                 Time.timeScale = 1.0f;

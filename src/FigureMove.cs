@@ -106,8 +106,6 @@ public class FigureMove : MonoBehaviour {
         if(kickHim && kickThis != null && kickThis.transform.position != kickThis.GetComponent<FigureMove>().startPosition){
             float distCovered = (Time.time - kStartTime) * speed;
             float fracJourney = distCovered / journeyLength;
-            GameObject soundKick = GameObject.Find("Kick");
-            soundKick.audio.Play();
             kickThis.transform.position = Vector3.Lerp(kickThis.transform.position, kickThis.GetComponent<FigureMove>().startPosition, fracJourney);
         }
         if (kickHim == true && kickThis != null && kickThis.transform.position == kickThis.GetComponent<FigureMove>().startPosition){
@@ -125,6 +123,8 @@ public class FigureMove : MonoBehaviour {
             if (MouseButton.Now == 1 && kickThis != null){
                 kicked(kickThis);
                 kickHim = true; 
+                GameObject soundKick = GameObject.Find("Kick");
+                soundKick.audio.Play();
             }
             // tah drops when the last step of a move finishes.
             if(MouseButton.Now == 1){

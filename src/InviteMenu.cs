@@ -8,6 +8,7 @@ using UnityEngine.UI;
 public class InviteMenu : MonoBehaviour
 {
 		TouchScreenKeyboard keyboard;
+		Text keyboardText;
 		static Text text;
 		static Button button;
 		/// <summary>
@@ -39,13 +40,14 @@ public class InviteMenu : MonoBehaviour
 				{
 					Application.LoadLevel("Menu");
 				}
-				// The label and the stored name follow every keystroke while the keyboard is open.
+				// The label of the seat that opened the keyboard and the stored name follow every
+				// keystroke while the keyboard is open.
 				// The name is cut to 20 characters.
 				if (keyboard != null && keyboard.active) {
 						if (keyboard.text.Length > 20) {
 								keyboard.text = keyboard.text.Substring (0, 20);
 						}
-						text.text = keyboard.text;
+						keyboardText.text = keyboard.text;
 						PlayerPrefs.SetString ("myName", keyboard.text);
 				}
 		}
@@ -68,6 +70,7 @@ public class InviteMenu : MonoBehaviour
 						} else {
 								keyboard = TouchScreenKeyboard.Open (color + "-player", TouchScreenKeyboardType.Default, false, false, false, false, "Enter Name");
 						}
+						keyboardText = text;
 						// This placeholder only shows until the next Update copies the keyboard
 						// text over it.
 						color = "HUMAN";

@@ -164,11 +164,12 @@ public class MainMenu : MonoBehaviour
 				
 				/// <summary>
 				/// Static, so game code can load an interstitial without a menu instance. Each call
-				/// replaces the previous ad object.
+				/// destroys the previous ad object and replaces it.
 				/// </summary>
 				public static void RequestInterstitial()
 				{
 					string Adpot = "YOUR_INTERSTITIAL_AD_UNIT_ID";
+	if (interstitial != null) interstitial.Destroy();
 	interstitial = new InterstitialAd(Adpot);
 	AdRequest request = new AdRequest.Builder().AddTestDevice(AdRequest.TestDeviceSimulator)
 															.AddTestDevice("TEST_DEVICE_ID_1")  // My Device

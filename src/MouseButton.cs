@@ -165,6 +165,7 @@ public class MouseButton : MonoBehaviour
 				dc.audio.Play ();
 				i = Random.Range (1, 5);
 				if (MainMenu.onlineGame) {
+						dicePacket = new byte[2];
 						dicePacket [0] = (byte)'D';
 						dicePacket [1] = (byte)i;
 						gPlugin.Send (dicePacket);

@@ -1,5 +1,5 @@
 // Stand-in for the Google Mobile Ads plug-in (GoogleMobileAds.Api): no ad service is reached; a load
-// records and prints the ad unit id.
+// records and prints the ad unit id, a destroy prints it.
 using System;
 using System.Collections.Generic;
 
@@ -39,5 +39,6 @@ namespace GoogleMobileAds.Api
         readonly string unitId;
         public InterstitialAd(string adUnitId) { unitId = adUnitId; }
         public void LoadAd(AdRequest request) { loaded.Add(unitId); Console.WriteLine("ad: interstitial " + unitId); }
+        public void Destroy() { Console.WriteLine("ad: interstitial destroyed " + unitId); }
     }
 }

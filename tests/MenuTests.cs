@@ -104,4 +104,17 @@ public class MenuTests
         Assert.Equal("Game", Player.scene);
         Assert.Equal(new[] { "red:red-player:True", "yellow:yellow-android:False" }, MainMenu.myPlayers.Select(p => p.name + ":" + p.onlineName + ":" + p.human));
     }
+
+    [Fact]
+    public void TheNameKeyboardWritesOnlyTheSeatThatOpenedIt()
+    {
+        Start("wait 0.1", "click GameManager playButton", "wait 0.1", "click InviteMenu ChangeButton green", "click InviteMenu ChangeButton yellow", "click InviteMenu ChangeButton red");
+        // The keyboard stays open while another colour is pressed and a start with one seat fails.
+        var invite = GameObject.Find("InviteMenu");
+        Player.Frame(() => invite.SendMessage("ChangeButton", "blue"));
+        Player.Frame(() => invite.SendMessage("StartGame"));
+        Do("type Cleo");
+        Assert.Equal("InviteMenu", Player.scene);
+        Assert.Equal(new[] { "Cleo", "SELECT", "SELECT" }, new[] { Text("redText"), Text("blueText"), Text("yellowText") });
+    }
 }
