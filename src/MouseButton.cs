@@ -290,43 +290,43 @@ public class MouseButton : MonoBehaviour
 				if (!moving) {
 						moving = true;
 						stayTimer = 0;
-						bool karo = false;
+						bool faceFound = false;
 						float angle = Vector3.Angle (transform.up, Vector3.up);
 						if (angle <= maxAngle) {
 								now = 3;
-								karo = true;
+								faceFound = true;
 						}
 						angle = Vector3.Angle (-transform.up, Vector3.up);
 						if (angle <= maxAngle) {
 								now = 4;
-								karo = true;
+								faceFound = true;
 						}
 						angle = Vector3.Angle (transform.right, Vector3.up);
 						if (angle <= maxAngle) {
 								now = 5;	
-								karo = true;
+								faceFound = true;
 						}
 						angle = Vector3.Angle (-transform.right, Vector3.up);
 						if (angle <= maxAngle) {
 								now = 2;
-								karo = true;
+								faceFound = true;
 						}
 						angle = Vector3.Angle (transform.forward, Vector3.up);
 						if (angle <= maxAngle) {
 								now = 6; 
 								// A six also sets tah to 2.
 								GameControl.tah = 2;
-								karo = true;
+								faceFound = true;
 						}
 						angle = Vector3.Angle (-transform.forward, Vector3.up);
 						if (angle <= maxAngle) {
 								now = 1;
-								karo = true;
+								faceFound = true;
 						}
 						// The die came to rest tilted with no face within tolerance, so it gets a
 						// fixed nudge. A timer of -2 delays the next sample by 2 s plus the
 						// threshold.
-						if (!karo) {
+						if (!faceFound) {
 								stayTimer = -2;
 								if (diceP == d.transform.position && diceR == d.transform.eulerAngles) {
 										moving = true;
@@ -337,7 +337,7 @@ public class MouseButton : MonoBehaviour
 		}
 						// A readable face ends the roll and blocks another until canRoll is set
 						// again.
-						if (karo) {
+						if (faceFound) {
 								TripleSixAchiev ();
 								rolling = false;
 								canRoll = false;
