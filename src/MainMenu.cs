@@ -168,9 +168,9 @@ public class MainMenu : MonoBehaviour
 				/// </summary>
 				public static void RequestInterstitial()
 				{
-					string Adpot = "YOUR_INTERSTITIAL_AD_UNIT_ID";
+					string adInterstitialUnitId = "YOUR_INTERSTITIAL_AD_UNIT_ID";
 	if (interstitial != null) interstitial.Destroy();
-	interstitial = new InterstitialAd(Adpot);
+	interstitial = new InterstitialAd(adInterstitialUnitId);
 	AdRequest request = new AdRequest.Builder().AddTestDevice(AdRequest.TestDeviceSimulator)
 															.AddTestDevice("TEST_DEVICE_ID_1")  // My Device
 															.AddTestDevice("TEST_DEVICE_ID_2")
