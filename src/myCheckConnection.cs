@@ -18,8 +18,7 @@ public class myCheckConnection : MonoBehaviour {
     /// </summary>
     public static bool CheckConnection() {
         try {
-            var url = address;
-            var request = (HttpWebRequest)WebRequest.Create(url);
+            var request = (HttpWebRequest)WebRequest.Create(address);
             request.Timeout = 5000;
             request.Credentials = CredentialCache.DefaultNetworkCredentials;
             // The response is never disposed here.
