@@ -192,7 +192,7 @@ public class FigureMove : MonoBehaviour {
     }
 
     private void moveByOne(){
-        bool j = true;
+        bool stepOne = true;
         startTime = Time.time;
         // Same wrap as getPosition, applied one step at a time; red runs straight on to 45
         // instead.
@@ -207,12 +207,12 @@ public class FigureMove : MonoBehaviour {
             if (target.name.Contains("yellow")){
                 actualPosition = 1;
             }
-            j = false;
+            stepOne = false;
             if (target.name.Contains("red")){
                 actualPosition += 1;
             }
         }
-        if (j){
+        if (stepOne){
             actualPosition += 1;
         }
         if (target.name.Contains("green") && actualPosition > 11 && target.GetComponent<FigureMove>().finishActual && actualPosition <= 44){
