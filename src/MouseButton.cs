@@ -3,7 +3,7 @@ using UnityEngine;
 public class MouseButton : MonoBehaviour
 {
 		int i;
-		int x;
+		int throwForce;
 		Vector3 diceP;
 		Vector3 diceR;
 		/// <summary>
@@ -48,7 +48,7 @@ public class MouseButton : MonoBehaviour
 				rolling = false;
 				now = 0;
 				i = 0;
-				x = 1000;
+				throwForce = 1000;
 				onlineRollX = 0;
 				onlineRollY = 0;
 				canRoll = true;
@@ -143,16 +143,16 @@ public class MouseButton : MonoBehaviour
 		{
 				GameObject.Find ("DiceRoll").audio.Play ();
 								if (i == 1)	{
-										rigidbody.AddForce (x, -x, x);		
+										rigidbody.AddForce (throwForce, -throwForce, throwForce);		
 								}
 								if (i == 2)	{
-										rigidbody.AddForce (-x, -x, x);
+										rigidbody.AddForce (-throwForce, -throwForce, throwForce);
 								}
 								if (i == 3)	{
-										rigidbody.AddForce (x, -x, -x);
+										rigidbody.AddForce (throwForce, -throwForce, -throwForce);
 								}
 								if (i == 4)	{
-										rigidbody.AddForce (-x, -x, -x);
+										rigidbody.AddForce (-throwForce, -throwForce, -throwForce);
 								}
 		}
 		/// <summary>
@@ -171,16 +171,16 @@ public class MouseButton : MonoBehaviour
 						gPlugin.Send (dicePacket);
 				}		
 				if (i == 1)	{
-						rigidbody.AddForce (x, -x, x);		
+						rigidbody.AddForce (throwForce, -throwForce, throwForce);		
 				}
 				if (i == 2)	{
-						rigidbody.AddForce (-x, -x, x);
+						rigidbody.AddForce (-throwForce, -throwForce, throwForce);
 				}
 				if (i == 3)	{
-						rigidbody.AddForce (x, -x, -x);
+						rigidbody.AddForce (throwForce, -throwForce, -throwForce);
 				}
 				if (i == 4)	{
-						rigidbody.AddForce (-x, -x, -x);
+						rigidbody.AddForce (-throwForce, -throwForce, -throwForce);
 				}
 		}
 		
@@ -189,7 +189,7 @@ public class MouseButton : MonoBehaviour
 				onlineRollX = 0;
 				onlineRollY = 0;
 				GameObject.Find ("DiceRoll").audio.Play ();	
-				rigidbody.AddForce (ForceX, -x, ForceY);
+				rigidbody.AddForce (ForceX, -throwForce, ForceY);
 		}
 				
 		/// <summary>
@@ -243,7 +243,7 @@ public class MouseButton : MonoBehaviour
 						dicePacket = System.Text.Encoding.UTF8.GetBytes ("D" + f1 + ":" + f2);
 						gPlugin.Send (dicePacket);
 				}
-				rigidbody.AddForce (f1, -x, f2);
+				rigidbody.AddForce (f1, -throwForce, f2);
 		}
 
 		int sixCounter;
