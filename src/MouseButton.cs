@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class MouseButton : MonoBehaviour
 {
-		int i;
+		int direction;
 		int throwForce;
 		Vector3 diceP;
 		Vector3 diceR;
@@ -47,7 +47,7 @@ public class MouseButton : MonoBehaviour
 				
 				rolling = false;
 				now = 0;
-				i = 0;
+				direction = 0;
 				throwForce = 1000;
 				onlineRollX = 0;
 				onlineRollY = 0;
@@ -139,19 +139,19 @@ public class MouseButton : MonoBehaviour
 		}
 		
 	
-		public void AddForce (int i)
+		public void AddForce (int direction)
 		{
 				GameObject.Find ("DiceRoll").audio.Play ();
-								if (i == 1)	{
+								if (direction == 1)	{
 										rigidbody.AddForce (throwForce, -throwForce, throwForce);		
 								}
-								if (i == 2)	{
+								if (direction == 2)	{
 										rigidbody.AddForce (-throwForce, -throwForce, throwForce);
 								}
-								if (i == 3)	{
+								if (direction == 3)	{
 										rigidbody.AddForce (throwForce, -throwForce, -throwForce);
 								}
-								if (i == 4)	{
+								if (direction == 4)	{
 										rigidbody.AddForce (-throwForce, -throwForce, -throwForce);
 								}
 		}
@@ -163,23 +163,23 @@ public class MouseButton : MonoBehaviour
 		{
 				GameObject dc = GameObject.Find ("DiceRoll");
 				dc.audio.Play ();
-				i = Random.Range (1, 5);
+				direction = Random.Range (1, 5);
 				if (MainMenu.onlineGame) {
 						dicePacket = new byte[2];
 						dicePacket [0] = (byte)'D';
-						dicePacket [1] = (byte)i;
+						dicePacket [1] = (byte)direction;
 						gPlugin.Send (dicePacket);
 				}		
-				if (i == 1)	{
+				if (direction == 1)	{
 						rigidbody.AddForce (throwForce, -throwForce, throwForce);		
 				}
-				if (i == 2)	{
+				if (direction == 2)	{
 						rigidbody.AddForce (-throwForce, -throwForce, throwForce);
 				}
-				if (i == 3)	{
+				if (direction == 3)	{
 						rigidbody.AddForce (throwForce, -throwForce, -throwForce);
 				}
-				if (i == 4)	{
+				if (direction == 4)	{
 						rigidbody.AddForce (-throwForce, -throwForce, -throwForce);
 				}
 		}
@@ -200,20 +200,20 @@ public class MouseButton : MonoBehaviour
 		{
 				GameObject.Find ("DiceRoll").audio.Play ();
 				if (fPosition.x == 0 && fPosition.y == 0) {
-						i = Random.Range (1, 5);
-						if (i == 1)	{
+						direction = Random.Range (1, 5);
+						if (direction == 1)	{
 						fPosition.y = 100;
 						fPosition.x = 100;
 				}
-						if (i == 2)	{
+						if (direction == 2)	{
 						fPosition.y = -100;
 						fPosition.x = -100;
 				}
-						if (i == 3)	{
+						if (direction == 3)	{
 						fPosition.y = 100;
 						fPosition.x = -100;
 				}
-						if (i == 4)	{
+						if (direction == 4)	{
 						fPosition.y = -100;
 						fPosition.x = 100;
 				}
