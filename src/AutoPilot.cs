@@ -8,7 +8,7 @@ public class AutoPilot : MonoBehaviour {
         set;
     }
 
-    private int i;
+    private int playableCount;
     private MouseButton myMouseButton;
 
     public void Roll()
@@ -24,14 +24,14 @@ public class AutoPilot : MonoBehaviour {
     /// </summary>
     public void MakeTurn()
     {
-        i = 0;
+        playableCount = 0;
         PlayableFigures();
-        // i holds the count of movable pieces after PlayableFigures; it becomes exactly 1 only
-        // when the other check leaves it untouched and there is a single choice.
+        // playableCount holds the count of movable pieces after PlayableFigures; it becomes exactly
+        // 1 only when the other check leaves it untouched and there is a single choice.
         if (GameControl.autoPilotCheckAllHome() && MouseButton.Now == 6){
-            i = 1;
+            playableCount = 1;
         }
-        if (i == 1){
+        if (playableCount == 1){
             myPlayables[0].GetComponent<FigureMove>().setMe();
             return;
         }
@@ -59,7 +59,7 @@ public class AutoPilot : MonoBehaviour {
             // by substring.
             if (allFigures.name.Contains(GameControl.whosTurn) && GameControl.canMoveThis(allFigures)){
                 myPlayables.Add(allFigures);
-                i++;
+                playableCount++;
             }
         }
     }
@@ -69,7 +69,7 @@ public class AutoPilot : MonoBehaviour {
     {
         myMouseButton = GameObject.Find("dicec").GetComponent<MouseButton>();
         myPlayables = new List<GameObject>();
-        i = 0;
+        playableCount = 0;
     }
 
     // Update is called once per frame
