@@ -17,7 +17,7 @@ public class AiComputer : MonoBehaviour {
         set;
     }
 
-    private int i;
+    private int turnCount;
     private bool choosed;
     public static GameObject canKick;
     private MouseButton myMouseButton;
@@ -31,7 +31,7 @@ public class AiComputer : MonoBehaviour {
 
     public void MakeTurn()
     {
-        i++;
+        turnCount++;
         choosed = false;
         canKick = null;
         PlayableFigures();
@@ -88,7 +88,7 @@ public class AiComputer : MonoBehaviour {
         myPlayables = new List<GameObject>();
         canKick = null;
         choosed = false;
-        i = 0;
+        turnCount = 0;
     }
 
     // Update is called once per frame
